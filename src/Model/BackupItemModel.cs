@@ -1,0 +1,106 @@
+using System;
+using Dradevio.Platform.Frameworks.Views;
+using Dradevio.Consoles.DomainExtenders.Interfaces.MaintenanceDomain;
+using System.Diagnostics;
+using Dradevio.Platform.Frameworks.Interfaces;
+using Dradevio.Consoles.Domain.Interfaces.MaintenanceDomain;
+using Dradevio.Consoles.Domains.Datas.SystemConfigDomain;
+using System.Xml.Serialization;
+
+namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
+{
+    public class BackupItemModel : IItemViewModel
+    {
+        public string Password { get; set; }
+
+        /// <summary>
+        /// アイテム情報
+        /// </summary>
+        private IItemInfo ItemInfo = null;
+
+        private BackupDomainExtenderModel _DomainExtModel = null;
+        /// <summary>
+        /// Registers itself as the item's view model and reads the password at once, so DomainModel
+        /// must already be attached when this runs.
+        /// </summary>
+        public BackupItemModel(IItemInfo _ItemInfo, BackupDomainExtenderModel _Model)
+        {
+            _ItemInfo.RelativeItemViewModel = (IItemViewModel)this;
+            ItemInfo = _ItemInfo;
+            _DomainExtModel = _Model;
+            GetPassword();
+        }
+
+        private Process externalExe = new Process();
+
+
+        /// <summary>
+        /// Exited handlers are added on every call, so calling this again on the same object runs
+        /// SettingCompleted more than once per exit.
+        /// </summary>
+        public void PreparePage()
+        {
+            externalExe.StartInfo = new ProcessStartInfo(
+                @"C:\DradeVio\Console\Bin\Backup.exe"
+                );
+
+            // The password is passed to the tool as its whole command line.
+            externalExe.StartInfo.Arguments = Password;
+
+            // 実行ファイルがexitされた後、exitedイベントが呼ばれるようにする。
+            externalExe.EnableRaisingEvents = true;
+
+            // 実行ファイルがexitされた時のイベント
+            externalExe.Exited += new EventHandler(OnExeExited);
+
+            // 生成されたプロセスを実行
+            externalExe.Start();
+        }
+
+        /// <summary>
+        /// 実行ファイルのexit時のハンドラ
+        /// </summary>
+        private void OnExeExited(object sender, EventArgs e)
+        {
+            // Runs on a thread-pool thread when the tool exits, not on the console UI thread.
+            _DomainExtModel.SettingCompleted();
+        }
+
+        private IPasswordManage PasswordIf = null;
+
+        public void DeletePage()
+        {
+
+        }
+        public bool ReflectPage()
+        {
+            bool nRet = true;
+
+            return nRet;
+        }
+
+        public bool ValidatePage()
+        {
+            bool nRet = true;
+            return nRet;
+        }
+
+        internal void OnDefaultButtonClick(object param)
+        {
+        }
+
+        public void CloseDomainExtender()
+        {
+            _DomainExtModel.SettingCompleted();
+        }
+
+        public void  GetPassword()
+        {
+            // Fails with an exception when DomainModel is null or does not supply IPasswordManage.
+            PasswordIf = ((IQuery)_DomainExtModel.DomainModel).QueryInterface<IPasswordManage>();
+            Password = PasswordIf.GetPassword();
+        }
+
+
+    }
+}

@@ -30,7 +30,7 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
             // throws here, so the owning model cannot be created.
             XmlSerializer serializer = new XmlSerializer(typeof(ItemInfo));
             // The path is built from the folder of this assembly, not from the working directory.
-            TextReader reader = new StreamReader(Path.Combine(_ApplicationRootPath, "ItemInfoList.xml"));
+            using TextReader reader = new StreamReader(Path.Combine(_ApplicationRootPath, "ItemInfoList.xml"));
             _ItemInfo = (ItemInfo)serializer.Deserialize(reader);
             reader.Close();
         }

@@ -27,7 +27,7 @@ namespace BackupDomainExtender.Tests
     public class BackupDomainExtenderTests
     {
         private readonly StringWriter _log = new StringWriter();
-        private readonly MaintenanceDomainModel _domainModel = new MaintenanceDomainModel("secret");
+        private readonly MaintenanceDomainModel _domainModel = new MaintenanceDomainModel("my secret");
 
         private Plugin Initialize()
         {
@@ -172,7 +172,7 @@ namespace BackupDomainExtender.Tests
         {
             IItemViewModel viewModel = OpenItem();
 
-            Assert.Equal("secret", Assert.IsType<BackupItemModel>(viewModel).Password);
+            Assert.Equal("my secret", Assert.IsType<BackupItemModel>(viewModel).Password);
         }
 
         [Fact]
@@ -184,6 +184,8 @@ namespace BackupDomainExtender.Tests
 
             Assert.True(_domainModel.WaitSettingCompleted(TimeSpan.FromSeconds(30)));
             Assert.Equal(Tuple.Create(0, 0), _domainModel.Completed);
+            // The password reaches the tool as one argument, spaces and all.
+            Assert.Equal(new[] { "my secret" }, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, @"C:\DradeVio\Console\Bin\Backup.exe.args")));
         }
 
         [Fact]

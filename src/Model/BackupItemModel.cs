@@ -44,8 +44,8 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
                 @"C:\DradeVio\Console\Bin\Backup.exe"
                 );
 
-            // The password is passed to the tool as its whole command line.
-            externalExe.StartInfo.Arguments = Password;
+            // The password is passed to the tool as one argument, spaces and quotes included.
+            externalExe.StartInfo.ArgumentList.Add(Password);
 
             // 実行ファイルがexitされた後、exitedイベントが呼ばれるようにする。
             externalExe.EnableRaisingEvents = true;

@@ -35,11 +35,12 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
 
 
         /// <summary>
-        /// Exited handlers are added on every call, so calling this again on the same object runs
-        /// SettingCompleted more than once per exit.
+        /// Runs the backup tool; SettingCompleted is called once each time it exits.
         /// </summary>
         public void PreparePage()
         {
+            // A new process object for each run: one that has run takes no new StartInfo.
+            externalExe = new Process();
             externalExe.StartInfo = new ProcessStartInfo(
                 @"C:\DradeVio\Console\Bin\Backup.exe"
                 );

@@ -42,8 +42,7 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender
 
         public string GetVersion()
         {
-            FileVersionInfo Version = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            return Version.FileVersion;
+            return FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
         }
 
         /// <summary>
@@ -74,7 +73,7 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender
         /// </summary>
         public override PluginInitializeResult Initialize()
         {
-            //for Plafrom class.
+            //for Platform class.
             Platform.Instance = platform;
             Plugin.Instance = this;
 
@@ -100,7 +99,7 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender
 
         public override IPlugin GetPlugin()
         {
-            return (IPlugin)this;
+            return this;
         }
 
 

@@ -23,11 +23,11 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
         /// Registers itself as the item's view model and reads the password at once, so DomainModel
         /// must already be attached when this runs.
         /// </summary>
-        public BackupItemModel(IItemInfo _ItemInfo, BackupDomainExtenderModel _Model)
+        public BackupItemModel(IItemInfo itemInfo, BackupDomainExtenderModel model)
         {
-            _ItemInfo.RelativeItemViewModel = (IItemViewModel)this;
-            ItemInfo = _ItemInfo;
-            _DomainExtModel = _Model;
+            itemInfo.RelativeItemViewModel = this;
+            ItemInfo = itemInfo;
+            _DomainExtModel = model;
             GetPassword();
         }
 
@@ -75,15 +75,12 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
         }
         public bool ReflectPage()
         {
-            bool nRet = true;
-
-            return nRet;
+            return true;
         }
 
         public bool ValidatePage()
         {
-            bool nRet = true;
-            return nRet;
+            return true;
         }
 
         internal void OnDefaultButtonClick(object param)

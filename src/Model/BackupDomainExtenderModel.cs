@@ -132,14 +132,12 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
         /// </summary>
         public PluginBaseView GetItemView(IItemInfo iteminfo)
         {
-            PluginBaseView retView = null;
-
             BackupItemModel viewModel = new BackupItemModel(iteminfo, this);
             ItemInfoList.Add(iteminfo);
 
             ItemViewModelList.Add(viewModel);
 
-            return retView;
+            return null;
         }
 
         #endregion
@@ -230,9 +228,9 @@ Dradevio.Consoles.DomainExtenders.Interfaces.MaintenanceDomain.LayoutType layout
         public void SettingCompleted()
         {
             // タイルスタイルレイアウト管理IF取得
-            ITileStyleLayoutManage objItileStyleIf = ((IQuery)DomainModel).QueryInterface<ITileStyleLayoutManage>();
+            ITileStyleLayoutManage objTileStyleIf = ((IQuery)DomainModel).QueryInterface<ITileStyleLayoutManage>();
           
-            objItileStyleIf.SettingCompleted(0, 0);
+            objTileStyleIf.SettingCompleted(0, 0);
 
         }
 

@@ -29,7 +29,7 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
         /// <summary>
         /// 対象レベルのID
         /// </summary>
-        private ITargetLevelID _targetLavelID;
+        private ITargetLevelID _targetLevelID;
 
         /// <summary>
         /// 大項目レベルID
@@ -191,11 +191,11 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
             get
             {
                 // Returns whatever was assigned, which may be null when nothing was set.
-                return _targetLavelID;
+                return _targetLevelID;
             }
             set
             {
-                _targetLavelID = value;
+                _targetLevelID = value;
             }
         } 
         #endregion

@@ -31,7 +31,7 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
             GetPassword();
         }
 
-        private Process externalExe = new Process();
+        private Process externalExe;
 
 
         /// <summary>

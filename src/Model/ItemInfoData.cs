@@ -32,7 +32,6 @@ namespace Dradevio.Consoles.Domains.Extenders.BackupDomainExtender.Model
             // The path is built from the folder of this assembly, not from the working directory.
             using TextReader reader = new StreamReader(Path.Combine(_ApplicationRootPath, "ItemInfoList.xml"));
             _ItemInfo = (ItemInfo)serializer.Deserialize(reader);
-            reader.Close();
         }
 
         /// <summary>
